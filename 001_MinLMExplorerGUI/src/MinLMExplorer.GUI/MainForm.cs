@@ -112,8 +112,8 @@ namespace MinLMExplorer
 
         private void InitializeControls()
         {
-            MethodComboBox.Items.Add(new MethodDescription(LMProcessor.Method.Numeric, "Численно"));
-            MethodComboBox.Items.Add(new MethodDescription(LMProcessor.Method.Analytic, "Аналитически"));
+            MethodComboBox.Items.Add(new MethodDescription(LMProcessor.Method.Digital, "Численно"));
+            MethodComboBox.Items.Add(new MethodDescription(LMProcessor.Method.Analytical, "Аналитически"));
             MethodComboBox.SelectedIndex = 0;
 
             EnableSourceGraph = true;
@@ -345,12 +345,12 @@ namespace MinLMExplorer
                 OverallFlagLabel.BackColor = GreenColor;
                 OverallFlagDescriptionLabel.Text = "Положительный " + comment;
             }
-            else if (estimationResult.Estimation == LMProcessor.Estimation.SuspectedPositive)
+            else if (estimationResult.Estimation == LMProcessor.Estimation.QuestionablePositive)
             {
                 OverallFlagLabel.BackColor = YellowColor;
                 OverallFlagDescriptionLabel.Text = "Сомнительный положительный " + comment;
             }
-            else if (estimationResult.Estimation == LMProcessor.Estimation.SuspectedNegative)
+            else if (estimationResult.Estimation == LMProcessor.Estimation.QuestionableNegative)
             {
                 OverallFlagLabel.BackColor = OrangeColor;
                 OverallFlagDescriptionLabel.Text = "Сомнительный отрицательный " + comment;
