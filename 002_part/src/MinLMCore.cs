@@ -114,7 +114,7 @@ namespace MinLMProcessor
             double[] x = new double[n];
             for (int k = 0; k < n; k++)
             {
-                x[k] = Math.Min(Math.Max(X[k], BndL[k]), BndU[k]);
+                x[k] = Project(X[k], k);
             }
             double[] fi = new double[M];
             double[] fiTrial = new double[M];
@@ -177,7 +177,7 @@ namespace MinLMProcessor
                 double stepNorm = 0;
                 for (int k = 0; k < n; k++)
                 {
-                    xTrial[k] = Math.Min(Math.Max(x[k] + step[k], BndL[k]), BndU[k]);
+                    xTrial[k] = Project(x[k] + step[k], k);
                     stepNorm += (xTrial[k] - x[k]) * (xTrial[k] - x[k]);
                 }
                 stepNorm = Math.Sqrt(stepNorm);
@@ -229,8 +229,8 @@ namespace MinLMProcessor
             {
                 double xk = x[k];
                 double h = DiffStep * Math.Max(1, Math.Abs(xk));
-                double xPlus = Math.Min(xk + h, BndU[k]);
-                double xMinus = Math.Max(xk - h, BndL[k]);
+                double xPlus = Project(xk + h, k);
+                double xMinus = Project(xk - h, k);
                 x[k] = xPlus;
                 fvec(x, fPlus, null);
                 x[k] = xMinus;
@@ -301,6 +301,12 @@ namespace MinLMProcessor
             }
 
             return step;
+        }
+
+        // значение k-й переменной, приведенное в границы
+        private double Project(double value, int k)
+        {
+            return Math.Min(Math.Max(value, BndL[k]), BndU[k]);
         }
 
         private static double SumOfSquares(double[] fi)
