@@ -77,7 +77,7 @@ namespace MinLMProcessor
 
             int i = 0;
             int cuttedPointsCount;
-            for (; i < calculationParams.CuttedPointsMaxCount; i++)
+            for (; i < calculationParams.CuttedPointsMaxCount && i + 1 < sourceData.Length; i++)
             {
                 if (sourceData[i + 1].Y >= sourceData[i].Y)
                 {
@@ -130,9 +130,14 @@ namespace MinLMProcessor
             }
 
             bool needToEstimate = calculationParams.Method == null;
+            double minA = calculationParams.MinCoeffs.A;
+            double maxA = calculationParams.MaxCoeffs.A;
             foreach (FunctionCoeffs initCoeffs in initCoeffsListCandidates)
             {
                 calculationParams.InitCoeffs = initCoeffs;
+                // границы A, суженные для предыдущего варианта, не переносятся на следующий
+                calculationParams.MinCoeffs.A = minA;
+                calculationParams.MaxCoeffs.A = maxA;
                 if (needToEstimate)
                 {
                     calculationParams.Method = Method.Digital;
@@ -677,10 +682,9 @@ namespace MinLMProcessor
         // нахождение индекса для заданной координаты
         private int GetIndexByX(Pt[] data, double x)
         {
-            int ix = (int)x;
-            for (int i = 0; i < data.Length; i++)
+            for (int i = data.Length - 1; i >= 0; i--)
             {
-                if (data[i].X == ix)
+                if (data[i].X <= x)
                 {
                     return i;
                 }

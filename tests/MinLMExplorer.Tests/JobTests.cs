@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using MinLMProcessor;
 using Xunit;
 
@@ -31,10 +33,26 @@ namespace MinLMExplorer.Tests
         }
 
         [Fact]
-        public void OpenDataFile_ReturnsSeriesNames_AndReportsUnreadableFile()
+        public void OpenDataFile_ReturnsSeriesNames_ReadsDotDecimalsInCommaCulture_AndReportsUnreadableFile()
         {
             Assert.Equal(new[] { "Sigmoid", "Flat" }, Open());
             Assert.Empty(View.Errors);
+
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+            try
+            {
+                string dotFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+                File.WriteAllLines(dotFile, new[] { "Sigmoid" }.Concat(Sigmoid.Select(y => y.ToString("R", CultureInfo.InvariantCulture))));
+
+                Assert.Equal(new[] { "Sigmoid" }, View.RaiseOpenDataFile(dotFile));
+                Assert.Equal(Sigmoid, View.RaiseCalculate(0, AutoParams(null)).SourceData.Select(p => p.Y));
+                Assert.Empty(View.Errors);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             string bad = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
             File.WriteAllLines(bad, new[] { "S1\tS2", "1\t2", "3\tword" });
@@ -77,6 +95,18 @@ namespace MinLMExplorer.Tests
             Assert.Equal(LMProcessor.Method.Analytical, result.CalculationParams.Method);
             Assert.Equal(0.7, result.Coeffs.B, 6);
             Assert.InRange(result.Coeffs.X0, 15, 30);
+            Assert.Empty(View.Errors);
+
+            // ряд короче предела отсечения, убывающий до конца: отсекаются все точки, кроме последней
+            View.RaiseOpenDataFile(TestView.WriteDataFile(new[] { "Falling" }, new double[] { 10, 9.5, 9, 8.5, 8, 7.5 }));
+            var falling = View.RaiseCalculate(0, new LMProcessor.CalculationParams()
+            {
+                Method = LMProcessor.Method.Digital,
+                InitCoeffs = new LMProcessor.FunctionCoeffs() { A = 1, B = 1, C = 0, X0 = 3, Y0 = 8 }
+            });
+
+            Assert.Equal(5, falling.CuttedPointsCount);
+            Assert.Equal(LMProcessor.Estimation.Negative, falling.CalculationResult.EstimationResult.Estimation);
             Assert.Empty(View.Errors);
         }
 

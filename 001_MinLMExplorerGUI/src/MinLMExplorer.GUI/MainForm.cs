@@ -367,8 +367,15 @@ namespace MinLMExplorer
             if (DataListBox.SelectedItem == null || MethodComboBox.SelectedItem == null || BuildGraphEventHandler == null)
                 return;
 
-            var result = BuildGraphEventHandler(DataListBox.SelectedIndex, GetCoeffs(), EstimationParams);
-            DisplayFlags(EstimationParams, result.EstimationResult);
+            try
+            {
+                var result = BuildGraphEventHandler(DataListBox.SelectedIndex, GetCoeffs(), EstimationParams);
+                DisplayFlags(EstimationParams, result.EstimationResult);
+            }
+            catch (Exception ex)
+            {
+                ShowError(ex.Message);
+            }
         }
 
         private void DrawGraph()
@@ -476,6 +483,9 @@ namespace MinLMExplorer
 
             if (drawCtCorrection && ctCorrectionData != null)
                 DrawCurve(ctCorrectionData, g, stepX, stepY, minX, middleY, orangeBrush, orangePen);
+
+            foreach (IDisposable disposable in new IDisposable[] { g, greenBrush, redBrush, magentaBrush, blueBrush, orangeBrush, greenPen, redPen, magentaPen, bluePen, orangePen, middlePen, cuttedPensPen })
+                disposable.Dispose();
         }
 
         private void DrawCurve(LMProcessor.Pt[] data, Graphics g, double dx, double dy, double minX, double middleY, Brush brush, Pen pen)
@@ -765,6 +775,8 @@ namespace MinLMExplorer
                 if (OpenDataFileEventHandler != null)
                     Initialize(OpenDataFileEventHandler(FileName));
             }
+
+            dialog.Dispose();
         }
 
         private void MlTextBox_KeyDown(object sender, KeyEventArgs e)
@@ -804,6 +816,8 @@ namespace MinLMExplorer
                 if (CalculateAllToFileEventHandler != null)
                     CalculateAllToFileEventHandler(dialog.FileName);
             }
+
+            dialog.Dispose();
         }
 
         private void FiltrationParametersButton_Click(object sender, EventArgs e)

@@ -110,7 +110,8 @@ namespace MinLMExplorer
 
                 string line;
                 while ((line = file.ReadLine()) != null)
-                    streamValues.Add(line);
+                    if (!string.IsNullOrWhiteSpace(line))
+                        streamValues.Add(line);
                 
                 for (int i = 0; i < names.Length; i++)
                     values[i] = new double[streamValues.Count];
@@ -120,8 +121,11 @@ namespace MinLMExplorer
                     string strValues = streamValues[j];
                     string[] splittedValues = strValues.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
+                    if (splittedValues.Length != names.Length)
+                        throw new Exception(string.Format("Число значений в строке \"{0}\" не совпадает с числом рядов ({1})", strValues, names.Length));
+
                     int i = 0;
-                    foreach (double el in splittedValues.Select(o => double.Parse(o)))
+                    foreach (double el in splittedValues.Select(o => double.Parse(o.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)))
                     {
                         double number = (double)el;
 
@@ -156,7 +160,7 @@ namespace MinLMExplorer
             {
                 using (System.IO.StreamWriter w = new System.IO.StreamWriter(file))
                 {
-                    w.WriteLine("Name;\ta;\tb;\tc;\tx0;\ty0;\tr;\tAmplitude;");
+                    w.WriteLine("Name;\ta;\tb;\tc;\tx0;\ty0;\tr;\tAmplitude;\tEstimation;");
 
                     foreach (DataItem item in SourceDataList)
                     {
