@@ -330,11 +330,6 @@ namespace MinLMExplorer
 
         private void DisplayFlags(LMProcessor.EstimationParams estimationCoeffs, LMProcessor.EstimationResult estimationResult)
         {
-            Color GreenColor = Color.Green;
-            Color YellowColor = Color.Yellow;
-            Color OrangeColor = Color.Orange;
-            Color RedColor = Color.Red;
-
             var comment = estimationResult.Description ?? string.Empty;
 
             if(!string.IsNullOrEmpty(comment))
@@ -342,22 +337,22 @@ namespace MinLMExplorer
 
             if (estimationResult.Estimation == LMProcessor.Estimation.Positive)
             {
-                OverallFlagLabel.BackColor = GreenColor;
+                OverallFlagLabel.BackColor = Color.Green;
                 OverallFlagDescriptionLabel.Text = "Положительный " + comment;
             }
             else if (estimationResult.Estimation == LMProcessor.Estimation.QuestionablePositive)
             {
-                OverallFlagLabel.BackColor = YellowColor;
+                OverallFlagLabel.BackColor = Color.Yellow;
                 OverallFlagDescriptionLabel.Text = "Сомнительный положительный " + comment;
             }
             else if (estimationResult.Estimation == LMProcessor.Estimation.QuestionableNegative)
             {
-                OverallFlagLabel.BackColor = OrangeColor;
+                OverallFlagLabel.BackColor = Color.Orange;
                 OverallFlagDescriptionLabel.Text = "Сомнительный отрицательный " + comment;
             }
             else
             {
-                OverallFlagLabel.BackColor = RedColor;
+                OverallFlagLabel.BackColor = Color.Red;
                 OverallFlagDescriptionLabel.Text = "Отрицательный " + comment;
             }
         }
@@ -439,7 +434,7 @@ namespace MinLMExplorer
             double middleY = (maxNotInf - minNotInf) / 2.0 + minNotInf;
             
             double stepX = (double)(this.GraphPanel.Size.Width - 2) / (sourceData.Length - 1);
-            double stepY = (double)(this.GraphPanel.Size.Height - 2) / (maxNotInf - minNotInf);
+            double stepY = (this.GraphPanel.Size.Height - 2) / (maxNotInf - minNotInf);
             var g = GraphPanel.CreateGraphics();
             g.Clear(Color.White);
 

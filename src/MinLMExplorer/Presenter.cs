@@ -125,10 +125,8 @@ namespace MinLMExplorer
                         throw new Exception(string.Format("Число значений в строке \"{0}\" не совпадает с числом рядов ({1})", strValues, names.Length));
 
                     int i = 0;
-                    foreach (double el in splittedValues.Select(o => double.Parse(o.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)))
+                    foreach (double number in splittedValues.Select(o => double.Parse(o.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)))
                     {
-                        double number = (double)el;
-
                         values[i++][j] = number;
                     }
                 }
@@ -171,9 +169,8 @@ namespace MinLMExplorer
                             var minY = item.Data.Min(o => o.Y);
                             var maxY = item.Data.Max(o => o.Y);
 
-                            string format = string.Format("{0};\t{1};\t{2};\t{3};\t{4};\t{5};\t{6};\t{7};\t{8};",
-                                item.Name, Math.Round(res.Coeffs.A, 4), Math.Round(res.Coeffs.B, 4), Math.Round(res.Coeffs.C, 4), Math.Round(res.Coeffs.X0, 4), Math.Round(res.Coeffs.Y0, 4), Math.Round(res.CalculationResult.R, 4), Math.Round(maxY - minY, 4), res.CalculationResult.EstimationResult.Estimation);
-                            w.WriteLine(format);    
+                            w.WriteLine(string.Format("{0};\t{1};\t{2};\t{3};\t{4};\t{5};\t{6};\t{7};\t{8};",
+                                item.Name, Math.Round(res.Coeffs.A, 4), Math.Round(res.Coeffs.B, 4), Math.Round(res.Coeffs.C, 4), Math.Round(res.Coeffs.X0, 4), Math.Round(res.Coeffs.Y0, 4), Math.Round(res.CalculationResult.R, 4), Math.Round(maxY - minY, 4), res.CalculationResult.EstimationResult.Estimation));
                         }
                         catch (Exception e)
                         {

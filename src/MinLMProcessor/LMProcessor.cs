@@ -279,9 +279,8 @@ namespace MinLMProcessor
             List<FunctionCoeffs> coeffsList = new List<FunctionCoeffs>();
             // находим возможные центры
             List<double> xs50 = XForYAt(data, 0.5, data[0].X, true);
-            foreach (double xPoint in xs50)
+            foreach (double x50 in xs50)
             {
-                double x50 = (double)xPoint;
                 List<double> xs25 = XForYAt(data, 0.25, x50, false);
                 List<double> xs75 = XForYAt(data, 0.75, x50, true);
                 // если центр найден правильно
