@@ -33,7 +33,7 @@ namespace MinLMExplorer
             this.OpenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.ExitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ResultsGgroupBox = new System.Windows.Forms.GroupBox();
+            this.ResultsGroupBox = new System.Windows.Forms.GroupBox();
             this.CuttedPointsMaxCountNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.label15 = new System.Windows.Forms.Label();
             this.Y0MaxTextBox = new System.Windows.Forms.TextBox();
@@ -49,7 +49,7 @@ namespace MinLMExplorer
             this.AMinTextBox = new System.Windows.Forms.TextBox();
             this.label13 = new System.Windows.Forms.Label();
             this.DrawButton = new System.Windows.Forms.Button();
-            this.CalculateBbutton = new System.Windows.Forms.Button();
+            this.CalculateButton = new System.Windows.Forms.Button();
             this.DTextBox = new System.Windows.Forms.TextBox();
             this.label12 = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
@@ -101,7 +101,7 @@ namespace MinLMExplorer
             this.CtCorrectionColorToolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.CtCorrectionToolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.menuStrip1.SuspendLayout();
-            this.ResultsGgroupBox.SuspendLayout();
+            this.ResultsGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.CuttedPointsMaxCountNumericUpDown)).BeginInit();
             this.statusStrip1.SuspendLayout();
             this.groupBox1.SuspendLayout();
@@ -147,57 +147,57 @@ namespace MinLMExplorer
             this.ExitToolStripMenuItem.Text = "Выход";
             this.ExitToolStripMenuItem.Click += new System.EventHandler(this.ExitToolStripMenuItem_Click);
             // 
-            // ResultsGgroupBox
+            // ResultsGroupBox
             // 
-            this.ResultsGgroupBox.Controls.Add(this.CuttedPointsMaxCountNumericUpDown);
-            this.ResultsGgroupBox.Controls.Add(this.label15);
-            this.ResultsGgroupBox.Controls.Add(this.Y0MaxTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.Y0MinTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.X0MaxTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.X0MinTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.CMaxTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.CMinTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.BMaxTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.BMinTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label14);
-            this.ResultsGgroupBox.Controls.Add(this.AMaxTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.AMinTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label13);
-            this.ResultsGgroupBox.Controls.Add(this.DrawButton);
-            this.ResultsGgroupBox.Controls.Add(this.CalculateBbutton);
-            this.ResultsGgroupBox.Controls.Add(this.DTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label12);
-            this.ResultsGgroupBox.Controls.Add(this.label11);
-            this.ResultsGgroupBox.Controls.Add(this.label10);
-            this.ResultsGgroupBox.Controls.Add(this.X0InitTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.DataListBox);
-            this.ResultsGgroupBox.Controls.Add(this.AInitTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.CInitTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.MethodComboBox);
-            this.ResultsGgroupBox.Controls.Add(this.label9);
-            this.ResultsGgroupBox.Controls.Add(this.BInitTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label8);
-            this.ResultsGgroupBox.Controls.Add(this.label7);
-            this.ResultsGgroupBox.Controls.Add(this.X0TextBox);
-            this.ResultsGgroupBox.Controls.Add(this.Y0InitTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label6);
-            this.ResultsGgroupBox.Controls.Add(this.BTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label5);
-            this.ResultsGgroupBox.Controls.Add(this.ATextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label4);
-            this.ResultsGgroupBox.Controls.Add(this.CTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label3);
-            this.ResultsGgroupBox.Controls.Add(this.Y0TextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label2);
-            this.ResultsGgroupBox.Controls.Add(this.RTextBox);
-            this.ResultsGgroupBox.Controls.Add(this.label1);
-            this.ResultsGgroupBox.Controls.Add(this.CtTextBox);
-            this.ResultsGgroupBox.Location = new System.Drawing.Point(12, 71);
-            this.ResultsGgroupBox.Name = "ResultsGgroupBox";
-            this.ResultsGgroupBox.Size = new System.Drawing.Size(627, 190);
-            this.ResultsGgroupBox.TabIndex = 3;
-            this.ResultsGgroupBox.TabStop = false;
-            this.ResultsGgroupBox.Text = "Параметры расчета и результаты";
+            this.ResultsGroupBox.Controls.Add(this.CuttedPointsMaxCountNumericUpDown);
+            this.ResultsGroupBox.Controls.Add(this.label15);
+            this.ResultsGroupBox.Controls.Add(this.Y0MaxTextBox);
+            this.ResultsGroupBox.Controls.Add(this.Y0MinTextBox);
+            this.ResultsGroupBox.Controls.Add(this.X0MaxTextBox);
+            this.ResultsGroupBox.Controls.Add(this.X0MinTextBox);
+            this.ResultsGroupBox.Controls.Add(this.CMaxTextBox);
+            this.ResultsGroupBox.Controls.Add(this.CMinTextBox);
+            this.ResultsGroupBox.Controls.Add(this.BMaxTextBox);
+            this.ResultsGroupBox.Controls.Add(this.BMinTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label14);
+            this.ResultsGroupBox.Controls.Add(this.AMaxTextBox);
+            this.ResultsGroupBox.Controls.Add(this.AMinTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label13);
+            this.ResultsGroupBox.Controls.Add(this.DrawButton);
+            this.ResultsGroupBox.Controls.Add(this.CalculateButton);
+            this.ResultsGroupBox.Controls.Add(this.DTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label12);
+            this.ResultsGroupBox.Controls.Add(this.label11);
+            this.ResultsGroupBox.Controls.Add(this.label10);
+            this.ResultsGroupBox.Controls.Add(this.X0InitTextBox);
+            this.ResultsGroupBox.Controls.Add(this.DataListBox);
+            this.ResultsGroupBox.Controls.Add(this.AInitTextBox);
+            this.ResultsGroupBox.Controls.Add(this.CInitTextBox);
+            this.ResultsGroupBox.Controls.Add(this.MethodComboBox);
+            this.ResultsGroupBox.Controls.Add(this.label9);
+            this.ResultsGroupBox.Controls.Add(this.BInitTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label8);
+            this.ResultsGroupBox.Controls.Add(this.label7);
+            this.ResultsGroupBox.Controls.Add(this.X0TextBox);
+            this.ResultsGroupBox.Controls.Add(this.Y0InitTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label6);
+            this.ResultsGroupBox.Controls.Add(this.BTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label5);
+            this.ResultsGroupBox.Controls.Add(this.ATextBox);
+            this.ResultsGroupBox.Controls.Add(this.label4);
+            this.ResultsGroupBox.Controls.Add(this.CTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label3);
+            this.ResultsGroupBox.Controls.Add(this.Y0TextBox);
+            this.ResultsGroupBox.Controls.Add(this.label2);
+            this.ResultsGroupBox.Controls.Add(this.RTextBox);
+            this.ResultsGroupBox.Controls.Add(this.label1);
+            this.ResultsGroupBox.Controls.Add(this.CtTextBox);
+            this.ResultsGroupBox.Location = new System.Drawing.Point(12, 71);
+            this.ResultsGroupBox.Name = "ResultsGroupBox";
+            this.ResultsGroupBox.Size = new System.Drawing.Size(627, 190);
+            this.ResultsGroupBox.TabIndex = 3;
+            this.ResultsGroupBox.TabStop = false;
+            this.ResultsGroupBox.Text = "Параметры расчета и результаты";
             // 
             // CuttedPointsMaxCountNumericUpDown
             // 
@@ -342,15 +342,15 @@ namespace MinLMExplorer
             this.DrawButton.UseVisualStyleBackColor = true;
             this.DrawButton.Click += new System.EventHandler(this.DrawButton_Click);
             // 
-            // CalculateBbutton
+            // CalculateButton
             // 
-            this.CalculateBbutton.Location = new System.Drawing.Point(429, 159);
-            this.CalculateBbutton.Name = "CalculateBbutton";
-            this.CalculateBbutton.Size = new System.Drawing.Size(90, 25);
-            this.CalculateBbutton.TabIndex = 28;
-            this.CalculateBbutton.Text = "Рассчитать";
-            this.CalculateBbutton.UseVisualStyleBackColor = true;
-            this.CalculateBbutton.Click += new System.EventHandler(this.CalculateBbutton_Click);
+            this.CalculateButton.Location = new System.Drawing.Point(429, 159);
+            this.CalculateButton.Name = "CalculateButton";
+            this.CalculateButton.Size = new System.Drawing.Size(90, 25);
+            this.CalculateButton.TabIndex = 28;
+            this.CalculateButton.Text = "Рассчитать";
+            this.CalculateButton.UseVisualStyleBackColor = true;
+            this.CalculateButton.Click += new System.EventHandler(this.CalculateButton_Click);
             // 
             // DTextBox
             // 
@@ -841,7 +841,7 @@ namespace MinLMExplorer
             this.Controls.Add(this.MinYLabel);
             this.Controls.Add(this.MaxYLabel);
             this.Controls.Add(this.GraphPanel);
-            this.Controls.Add(this.ResultsGgroupBox);
+            this.Controls.Add(this.ResultsGroupBox);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.MaximizeBox = false;
@@ -851,8 +851,8 @@ namespace MinLMExplorer
             this.Text = "Исследование минимизации по алгоритму Левенберга-Марквардта";
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
-            this.ResultsGgroupBox.ResumeLayout(false);
-            this.ResultsGgroupBox.PerformLayout();
+            this.ResultsGroupBox.ResumeLayout(false);
+            this.ResultsGroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.CuttedPointsMaxCountNumericUpDown)).EndInit();
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
@@ -869,7 +869,7 @@ namespace MinLMExplorer
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem FileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem OpenToolStripMenuItem;
-        private System.Windows.Forms.GroupBox ResultsGgroupBox;
+        private System.Windows.Forms.GroupBox ResultsGroupBox;
         private System.Windows.Forms.TextBox CtTextBox;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox RTextBox;
@@ -903,7 +903,7 @@ namespace MinLMExplorer
         private System.Windows.Forms.TextBox BInitTextBox;
         private System.Windows.Forms.TextBox Y0InitTextBox;
         private System.Windows.Forms.Button DrawButton;
-        private System.Windows.Forms.Button CalculateBbutton;
+        private System.Windows.Forms.Button CalculateButton;
         private System.Windows.Forms.TextBox DTextBox;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.Label label11;

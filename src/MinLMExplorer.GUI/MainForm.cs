@@ -197,7 +197,7 @@ namespace MinLMExplorer
             Y0TextBox.Enabled = enable;
             DataListBox.Enabled = enable;
             MethodComboBox.Enabled = enable;
-            CalculateBbutton.Enabled = enable;
+            CalculateButton.Enabled = enable;
             DrawButton.Enabled = enable;
             CalculateAllButton.Enabled = enable;
         }
@@ -328,7 +328,7 @@ namespace MinLMExplorer
             return DoubleToString(value);
         }
 
-        private void DisplayFlags(LMProcessor.EstimationParams estimationCoeffs, LMProcessor.EstimationResult estimationResult)
+        private void DisplayFlags(LMProcessor.EstimationParams estimationParams, LMProcessor.EstimationResult estimationResult)
         {
             var comment = estimationResult.Description ?? string.Empty;
 
@@ -451,7 +451,7 @@ namespace MinLMExplorer
             var orangePen = new Pen(orangeBrush);
 
             var middlePen = new Pen(Color.DarkGray);
-            var cuttedPensPen = new Pen(Color.LightSkyBlue);
+            var cuttedPointsPen = new Pen(Color.LightSkyBlue);
 
             MinXLabel.Text = sourceData.Min(o => o.X).ToString();
             MaxXLabel.Text = sourceData.Max(o => o.X).ToString();
@@ -462,7 +462,7 @@ namespace MinLMExplorer
             g.DrawLine(middlePen, 0, yMiddle, GraphPanel.Size.Width - 1, yMiddle);
 
             int xCutted = (int)Math.Round(cuttedPointsCount * stepX) + 1;
-            g.DrawLine(cuttedPensPen, xCutted, 0, xCutted, GraphPanel.Size.Height - 1);
+            g.DrawLine(cuttedPointsPen, xCutted, 0, xCutted, GraphPanel.Size.Height - 1);
 
             if(drawSource && sourceData != null)
                 DrawCurve(sourceData, g, stepX, stepY, minX, middleY, greenBrush, greenPen);
@@ -479,13 +479,13 @@ namespace MinLMExplorer
             if (drawCtCorrection && ctCorrectionData != null)
                 DrawCurve(ctCorrectionData, g, stepX, stepY, minX, middleY, orangeBrush, orangePen);
 
-            foreach (IDisposable disposable in new IDisposable[] { g, greenBrush, redBrush, magentaBrush, blueBrush, orangeBrush, greenPen, redPen, magentaPen, bluePen, orangePen, middlePen, cuttedPensPen })
+            foreach (IDisposable disposable in new IDisposable[] { g, greenBrush, redBrush, magentaBrush, blueBrush, orangeBrush, greenPen, redPen, magentaPen, bluePen, orangePen, middlePen, cuttedPointsPen })
                 disposable.Dispose();
         }
 
         private void DrawCurve(LMProcessor.Pt[] data, Graphics g, double dx, double dy, double minX, double middleY, Brush brush, Pen pen)
         {
-            bool drown = true;
+            bool newSegment = true;
             int prevX = 0;
             int prevY = 0;
 
@@ -493,7 +493,7 @@ namespace MinLMExplorer
             {
                 if (double.IsNaN(point.Y) || double.IsInfinity(point.Y))
                 {
-                    drown = true;
+                    newSegment = true;
                     continue;
                 }
 
@@ -501,8 +501,8 @@ namespace MinLMExplorer
                 int newY = (int)Math.Round((middleY - point.Y) * dy) + GraphPanel.Size.Height / 2;
                 g.FillRectangle(brush, newX - 1, newY - 1, 3, 3);
 
-                if (drown)
-                    drown = false;
+                if (newSegment)
+                    newSegment = false;
                 else
                     g.DrawLine(pen, prevX, prevY, newX, newY);
 
@@ -723,7 +723,7 @@ namespace MinLMExplorer
             }
         }
 
-        private void CalculateBbutton_Click(object sender, EventArgs e)
+        private void CalculateButton_Click(object sender, EventArgs e)
         {
             CalculateAndDisplay(true);
         }

@@ -60,7 +60,7 @@ namespace MinLMExplorer
                     }
                 });
 
-            View.Build += new BuildEventHandler((dataIndex, coeffs, estimationCoeffs) =>
+            View.Build += new BuildEventHandler((dataIndex, coeffs, estimationParams) =>
                 {
                     try
                     {
@@ -74,7 +74,7 @@ namespace MinLMExplorer
                         if (CurrentResult != null)
                             cuttedPointsCount = CurrentResult.CuttedPointsCount;                        
 
-                        return LMProcessor.Instance.PrepareCalculatedData(dataItem.Data, coeffs, cuttedPointsCount, estimationCoeffs);
+                        return LMProcessor.Instance.PrepareCalculatedData(dataItem.Data, coeffs, cuttedPointsCount, estimationParams);
                     }
                     catch (Exception e)
                     {
